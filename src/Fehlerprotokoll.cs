@@ -136,11 +136,11 @@ namespace DaDaLi
       dlgSave = new SaveFileDialog();
       if(frm.strProtokollDatei != null && frm.strProtokollDatei.Length > 0)
       {dlgSave.FileName = frm.strProtokollDatei;}
-      // This value is read before the dialog opens, so it holds the previously stored path, or an
-      // empty name on the first save.
-      strDateiName = dlgSave.FileName;
       if(dlgSave.ShowDialog() == DialogResult.OK)
       {
+        // The name is taken once the dialog returned OK, so the printed header names the file
+        // the log was just saved to.
+        strDateiName = dlgSave.FileName;
         frm.strProtokollDatei = dlgSave.FileName;
         this.SaveToFile(frm.strProtokollDatei);
       }

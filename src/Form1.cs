@@ -813,7 +813,7 @@ namespace DaDaLi
 			DirectoryInfo dirinfo;
 			try
 			{
-				dirinfo = new DirectoryInfo(node.FullPath);
+				dirinfo = new DirectoryInfo(KnotenPfad(node));
 			}
 			catch
 			{
@@ -841,6 +841,14 @@ namespace DaDaLi
 			}
 		}
 
+		// Der Pfad eines Knotens: Path.Combine setzt das Trennzeichen des Systems ("C:\Temp", "/tmp").
+		private string KnotenPfad(TreeNode node)
+		{
+			if (node.Parent == null)
+				return node.Text;
+			return Path.Combine(KnotenPfad(node.Parent), node.Text);
+		}
+
 		private void GetAllDirAndFileInfos()
 		{
 			listView.Items.Clear();
@@ -849,7 +857,7 @@ namespace DaDaLi
 			DirectoryInfo dirinfo;
 			try
 			{
-				dirinfo = new DirectoryInfo(treeView.SelectedNode.FullPath);
+				dirinfo = new DirectoryInfo(KnotenPfad(treeView.SelectedNode));
 			}
 			catch
 			{
@@ -926,7 +934,7 @@ namespace DaDaLi
 			// Aktionen einsetzen
 			GetAllDirAndFileInfos();
 			// Adresse formatieren
-			string Adresse = activeNode.FullPath;
+			string Adresse = KnotenPfad(activeNode);
 			// As in DatumAendern, the extra backslash after the drive root is dropped for display.
 			// For example, "C:\\Temp" becomes "C:\Temp".
 			if (Adresse.Length > 3)
@@ -945,8 +953,7 @@ namespace DaDaLi
 			foreach (ListViewItem item in listView.SelectedItems)
 			{
 				string strFile;
-				strFile = treeView.SelectedNode.FullPath;
-				strFile = strFile + @"\" + item.Text;
+				strFile = Path.Combine(KnotenPfad(treeView.SelectedNode), item.Text);
 
 				// ".." moves the selection to the parent node and expands it.
 				if (item.Text.Trim() == "..")
@@ -1016,10 +1023,9 @@ namespace DaDaLi
 		private void DatumAendern(int Modus)
 		{
 			string msg = "";
-			string Directory = treeView.SelectedNode.FullPath;
-			// The FullPath of a child of a drive node contains a doubled separator, because the
-			// root text "C:\" already ends in a backslash. For example, "C:\\Temp" becomes
-			// "C:\Temp". Only the first doubled separator after position 1 is removed.
+			string Directory = KnotenPfad(treeView.SelectedNode);
+			// A doubled separator, as TreeNode.FullPath gives it below a drive root, is cleaned.
+			// For example, "C:\\Temp" becomes "C:\Temp". Only the first one after position 1 is removed.
 			int iPos = Directory.IndexOf(@"\\", 0);
 			if (iPos > 1)
 				Directory = Directory.Remove(iPos, 1);
@@ -1305,7 +1311,8 @@ namespace DaDaLi
 			{
 				RegistryKey regk = Registry.CurrentUser.CreateSubKey(strRegKey);
 				regk.SetValue(strLizenzOK, false) ;	// Lizenz nicht akzepptiert
-				regk.SetValue("AboutZeigen", false);// Beim nächsten Start About wieder zeigen
+				bAboutUnterdruecken = false;
+				regk.SetValue(strAbout, true);// Beim nächsten Start About wieder zeigen
 				Application.Exit();
 			}
 		}
