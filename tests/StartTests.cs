@@ -134,7 +134,7 @@ namespace DaDaLi.Tests
 				Assert.True(form.bLizenzOK);
 				form.Close();
 			}
-			using (var form = Start(about => Assert.True(false, "unterdrückt")))
+			using (var form = Start(about => Assert.Fail("unterdrückt")))
 			{
 				Modal(() => Feld<MenuItem>(form, "mnuHilfeUeber").PerformClick(), f =>
 				{
