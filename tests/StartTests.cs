@@ -18,6 +18,14 @@ namespace DaDaLi.Tests
 			return Feld<TreeView>(form, "treeView").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(d => d).ToArray();
 		}
 
+		// The next start shows the About box with the licence not accepted (and then accepts it).
+		static void StartFragtLizenzNeu()
+		{
+			bool? lizenz = null;
+			using (Start(about => { lizenz = about.rbtnEinverstanden.Checked; about.rbtnEinverstanden.Checked = true; }))
+				Assert.False(lizenz);
+		}
+
 		[Fact]
 		public void StartZeigtLaufwerke()
 		{
@@ -110,9 +118,7 @@ namespace DaDaLi.Tests
 			}
 			using (var k = Registry.CurrentUser.OpenSubKey(Schluessel, true))
 				k.SetValue("Version", "1.0");
-			bool? lizenz = null;
-			using (var form = Start(about => { lizenz = about.rbtnEinverstanden.Checked; about.rbtnEinverstanden.Checked = true; }))
-				Assert.False(lizenz);
+			StartFragtLizenzNeu();
 		}
 
 		[Fact]
@@ -145,9 +151,7 @@ namespace DaDaLi.Tests
 				Assert.False(form.Visible);
 			}
 			// The next start asks again, although the box was to be suppressed.
-			bool? lizenz = null;
-			using (var form = Start(about => { lizenz = about.rbtnEinverstanden.Checked; about.rbtnEinverstanden.Checked = true; }))
-				Assert.False(lizenz);
+			StartFragtLizenzNeu();
 		}
 
 		[Fact]
