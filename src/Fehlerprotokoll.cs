@@ -206,7 +206,7 @@ namespace DaDaLi
       }
       // Empty text cancels the job, so no blank page is printed.
       if (this.strPrintText.Length == 0)
-      {e.Cancel = true; return;}
+      {e.Cancel = true; printFont.Dispose(); sf.Dispose(); return;}
 
       e.Graphics.DrawString(this.strPrintText, printFont, 
         Brushes.Black, rcX, sf);
@@ -217,6 +217,7 @@ namespace DaDaLi
       // continues from there.
       this.strPrintText = this.strPrintText.Substring(charactersOnPage);
 
+      sf.Dispose();
       sf = new StringFormat();                             // Text format.
       sf.Alignment  = StringAlignment.Center;              // Mittig.
       e.Graphics.DrawString("DaDaLi-Fehlerprotokoll:  " + this.strDateiName, printFont, 
@@ -226,6 +227,8 @@ namespace DaDaLi
       sf.LineAlignment = StringAlignment.Far;              // Von unten.
       e.Graphics.DrawString("Seite " + this.seitenNummer, printFont, 
                             Brushes.Black, rc, sf);
+      printFont.Dispose();
+      sf.Dispose();
       
       seitenNummer++;
       // Another page follows only while text remains and the page cap is not reached.

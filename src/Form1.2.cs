@@ -110,13 +110,14 @@ namespace DaDaLi
             arrFile[i].LastAccessTime = m_DateiDatumZeit;
             arrFile[i].LastWriteTime  = m_DateiDatumZeit;
 
-            // Sets the read-only bit again. If a time setter throws, the catch runs instead and
-            // this line is skipped.
+            // Sets the read-only bit again. If a time setter throws, the catch sets it instead.
             if(bRead) 
             {arrFile[i].Attributes ^= FileAttributes.ReadOnly;}
           }
           catch
           {
+            if(bRead) 
+            {try {arrFile[i].Attributes |= FileAttributes.ReadOnly;} catch {}}
             // Each log entry is one path ending in CRLF, so Fehler can be shown line by line.
             m_strAusnahmeStack.Append("Zugriffsfehler: " + arrFile[i].FullName + nZ);
           }

@@ -953,7 +953,7 @@ namespace DaDaLi
 			foreach (ListViewItem item in listView.SelectedItems)
 			{
 				string strFile;
-				strFile = Path.Combine(KnotenPfad(treeView.SelectedNode), item.Text);
+				strFile = Path.Combine(KnotenPfad(treeView.SelectedNode), item.Text.TrimStart());
 
 				// ".." moves the selection to the parent node and expands it.
 				if (item.Text.Trim() == "..")
@@ -1137,11 +1137,11 @@ namespace DaDaLi
 
 		private void btnNeujahr_Click_1(object sender, System.EventArgs e)
 		{
-			// The new date string is built in dd.MM.yyyy form and parsed with Convert.ToDateTime,
-			// which uses the current culture. Only the time of day is kept, for example
-			// "01.01.2000 14:30:00".
+			// The new date string is built in dd.MM.yyyy form and parsed with Convert.ToDateTime
+			// in the invariant culture, whose calendar is Gregorian. Only the time of day is kept,
+			// for example "01.01.2000 14:30:00".
 			string t = dateTimePicker1.Value.TimeOfDay.ToString();
-			dateTimePicker1.Value = Convert.ToDateTime("01.01.2000 " + t);
+			dateTimePicker1.Value = Convert.ToDateTime("01.01.2000 " + t, System.Globalization.CultureInfo.InvariantCulture);
 			treeView.Focus();
 		}
 
@@ -1149,10 +1149,8 @@ namespace DaDaLi
 		{
 			string d;
 			string t;
-			d = dateTimePicker1.Value.Date.ToString();
-			// The first ten characters are taken as the date part. This assumes a ten-character
-			// date such as "01.01.2000".
-			d = d.Substring(0, 10);
+			// The date part alone, in the current culture's short form, such as "01.01.2000".
+			d = dateTimePicker1.Value.Date.ToShortDateString();
 			t = "00:00:00";
 			dateTimePicker1.Value = Convert.ToDateTime(d + " " + t);
 			treeView.Focus();
@@ -1235,9 +1233,8 @@ namespace DaDaLi
 		private void btnHeute_Click(object sender, System.EventArgs e)
 		{
 			string d; string t;
-			d = DateTime.Today.ToString();
 			// Today's date is combined with the time already set in the picker.
-			d = d.Substring(0, 10);
+			d = DateTime.Today.ToShortDateString();
 			t = dateTimePicker1.Value.TimeOfDay.ToString();
 			dateTimePicker1.Value = Convert.ToDateTime(d + " " + t);
 			treeView.Focus();
@@ -1249,8 +1246,7 @@ namespace DaDaLi
 			string t;
 			// The picker's date is kept and the current clock time is put in.
 			t = DateTime.Now.TimeOfDay.ToString();
-			d = dateTimePicker1.Value.Date.ToString();
-			d = d.Substring(0, 10);
+			d = dateTimePicker1.Value.Date.ToShortDateString();
 			dateTimePicker1.Value = Convert.ToDateTime(d + " " + t);
 			treeView.Focus();
 		}

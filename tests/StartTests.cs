@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -74,6 +76,22 @@ namespace DaDaLi.Tests
 				Assert.InRange(DateTime.Now.TimeOfDay - jetzt.TimeOfDay, TimeSpan.Zero, TimeSpan.FromMinutes(1));
 				Assert.Equal(new DateTime(2000, 1, 1) + start.TimeOfDay, klick("btnNeujahr"));
 				Assert.Equal(start.Date, klick("btnNullUhr"));
+
+				// Cultures whose dates are shorter than ten characters ("3/5/2010") or not Gregorian.
+				var kultur = Thread.CurrentThread.CurrentCulture;
+				start = new DateTime(2010, 3, 5, 10, 20, 30);
+				try
+				{
+					foreach (string name in new[] { "en-US", "ar-SA" })
+					{
+						Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+						Assert.Equal(start.Date, klick("btnNullUhr"));
+						Assert.Equal(start.Date, klick("btnJetzt").Date);
+						Assert.Equal(DateTime.Today + start.TimeOfDay, klick("btnHeute"));
+						Assert.Equal(new DateTime(2000, 1, 1) + start.TimeOfDay, klick("btnNeujahr"));
+					}
+				}
+				finally { Thread.CurrentThread.CurrentCulture = kultur; }
 			}
 		}
 
