@@ -55,7 +55,7 @@ namespace DaDaLi.Tests
 			using (var form = Start())
 			{
 				var picker = Feld<DateTimePicker>(form, "dateTimePicker1");
-				var start = new DateTime(2010, 3, 15, 10, 20, 30);
+				var start = new DateTime(2010, 3, 5, 10, 20, 30);
 				Func<string, DateTime> klick = name =>
 				{
 					picker.Value = start;
@@ -70,25 +70,20 @@ namespace DaDaLi.Tests
 					Assert.Equal(plus(1), klick("btn" + name));
 					Assert.Equal(plus(-1), klick("btn" + name + "Minus"));
 				}
-				Assert.Equal(DateTime.Today + start.TimeOfDay, klick("btnHeute"));
-				DateTime jetzt = klick("btnJetzt");
-				Assert.Equal(start.Date, jetzt.Date);
-				Assert.InRange(DateTime.Now.TimeOfDay - jetzt.TimeOfDay, TimeSpan.Zero, TimeSpan.FromMinutes(1));
-				Assert.Equal(new DateTime(2000, 1, 1) + start.TimeOfDay, klick("btnNeujahr"));
-				Assert.Equal(start.Date, klick("btnNullUhr"));
 
-				// Cultures whose dates are shorter than ten characters ("3/5/2010") or not Gregorian.
+				// Also in cultures whose dates are shorter than ten characters ("3/5/2010") or not Gregorian.
 				var kultur = Thread.CurrentThread.CurrentCulture;
-				start = new DateTime(2010, 3, 5, 10, 20, 30);
 				try
 				{
-					foreach (string name in new[] { "en-US", "ar-SA" })
+					foreach (var k in new[] { kultur, new CultureInfo("en-US"), new CultureInfo("ar-SA") })
 					{
-						Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
-						Assert.Equal(start.Date, klick("btnNullUhr"));
-						Assert.Equal(start.Date, klick("btnJetzt").Date);
+						Thread.CurrentThread.CurrentCulture = k;
 						Assert.Equal(DateTime.Today + start.TimeOfDay, klick("btnHeute"));
+						DateTime jetzt = klick("btnJetzt");
+						Assert.Equal(start.Date, jetzt.Date);
+						Assert.InRange(DateTime.Now.TimeOfDay - jetzt.TimeOfDay, TimeSpan.Zero, TimeSpan.FromMinutes(1));
 						Assert.Equal(new DateTime(2000, 1, 1) + start.TimeOfDay, klick("btnNeujahr"));
+						Assert.Equal(start.Date, klick("btnNullUhr"));
 					}
 				}
 				finally { Thread.CurrentThread.CurrentCulture = kultur; }
