@@ -248,7 +248,7 @@ namespace DaDaLi
 			// Convert.ToBoolean of a missing value gives false, which turns tooltips off.
 			bToolTip = Convert.ToBoolean(regkey.GetValue(strToolTip));
 			// Symbolized? 
-			this.WindowState = (FormWindowState) regkey.GetValue(strWinState, 0);
+			this.WindowState = (FormWindowState) regkey.GetValue(strWinState, (int) FormWindowState.Normal);
 		}
 		#endregion
 
