@@ -419,7 +419,7 @@ namespace DaDaLi
 			this.mnuAnsichtToolTip.Checked = true;
 			this.mnuAnsichtToolTip.Index = 2;
 			this.mnuAnsichtToolTip.Shortcut = System.Windows.Forms.Shortcut.F2;
-			this.mnuAnsichtToolTip.Text = strToolTip;
+			this.mnuAnsichtToolTip.Text = "ToolTip";
 			this.mnuAnsichtToolTip.Click += new System.EventHandler(this.mnuAnsichtToolTip_Click);
 			//
 			// mnuHilfe
