@@ -965,7 +965,6 @@ namespace DaDaLi
 					// Parent expandieren
 					treeView.SelectedNode.Expand();
 					treeView.Focus();
-					treeView.Focus();
 					// Alle Optionponents auf Null
 					chkBAVzAendern.Checked = false;
 					chkBUVzAendern.Checked = false;
