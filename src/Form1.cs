@@ -935,11 +935,6 @@ namespace DaDaLi
 			GetAllDirAndFileInfos();
 			// Adresse formatieren
 			string Adresse = KnotenPfad(activeNode);
-			// As in DatumAendern, the extra backslash after the drive root is dropped for display.
-			// For example, "C:\\Temp" becomes "C:\Temp".
-			if (Adresse.Length > 3)
-				if (Adresse[3] == '\\')
-					Adresse = Adresse.Remove(3, 1);
 			lblAdresse2.Text = Adresse;
 			// Alle Optionponents auf Null
 			chkBAVzAendern.Checked = false;
@@ -1023,11 +1018,6 @@ namespace DaDaLi
 		{
 			string msg = "";
 			string Directory = KnotenPfad(treeView.SelectedNode);
-			// A doubled separator, as TreeNode.FullPath gives it below a drive root, is cleaned.
-			// For example, "C:\\Temp" becomes "C:\Temp". Only the first one after position 1 is removed.
-			int iPos = Directory.IndexOf(@"\\", 0);
-			if (iPos > 1)
-				Directory = Directory.Remove(iPos, 1);
 			// Laufwerke können nicht geändert werden
 			if (Directory == @"C:\")
 			{
@@ -1099,7 +1089,7 @@ namespace DaDaLi
 			// Gewähltes Datum
 			if (Modus == 1)
 				DaDaLi = new DateiDatum(dateTimePicker1.Value);			// Startbefehl
-			// This works on the cleaned path, not on the tree's FullPath. The list is reloaded
+			// This works on the node's path from KnotenPfad, not on the tree's FullPath. The list is reloaded
 			// afterwards so the new timestamps are visible.
 			DaDaLi.ChangeDirectoryDateTime(Directory, 
 				chkBAVzAendern.Checked, 
